@@ -1,0 +1,16 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class hurtCanves : MonoBehaviour
+{
+    public GameObject game;
+    /// <summary>
+    /// Spawns damage text under this object showing the hit as a negative number.
+    /// </summary>
+    void Show(int hp)
+    {
+        GameObject gameObject=Instantiate(game, transform);
+        gameObject.transform.SetParent(transform);
+        gameObject.GetComponent<Text>().text = "-"+hp.ToString();
+    }
+}
