@@ -1,14 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 /// <summary>
-/// 合成类型
-/// </summary>
-public enum forgingType
-{
-    物品,
-    武器
-}
-/// <summary>
 ///合成物(所需材料)
 /// </summary>
 [CreateAssetMenu(fileName = "new Item", menuName = "forg/Item")]

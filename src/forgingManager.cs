@@ -33,7 +33,7 @@ public class forgingManager : MonoBehaviour
                 thisButon.Find("名称").GetComponent<Text>().text = bag.items[i].weapon.name;
                 thisButon.Find("图标").GetComponent<Image>().sprite = bag.items[i].weapon.sprite;
             }
-            else if (bag.items[i].type == forgingType.Good)
+            else if (bag.items[i].type == forgingType.Goods)
             {
                 thisButon.Find("名称").GetComponent<Text>().text = bag.items[i].good.name;
                 thisButon.Find("图标").GetComponent<Image>().sprite = bag.items[i].good.sprite;
@@ -63,7 +63,7 @@ public class forgingManager : MonoBehaviour
             thisC.Find("Image").GetComponent<Image>().sprite = bag.items[ItemId].goods[i].sprite;
         }
         //给物品图标赋值
-        if (bag.items[ItemId].type == forgingType.Good)
+        if (bag.items[ItemId].type == forgingType.Goods)
         {
             ItemImg.sprite = bag.items[ItemId].good.sprite;
         }
@@ -76,7 +76,7 @@ public class forgingManager : MonoBehaviour
         string str = "";
         // Any type that is not Good is shown as a weapon, so a weapon entry must be set for such
         // recipes.
-        if (bag.items[ItemId].type == forgingType.Good)
+        if (bag.items[ItemId].type == forgingType.Goods)
         {
             str = "名称：" + bag.items[ItemId].good.name + "\n";
             // Zero bonuses are left out of the text; only non-zero values get a line.

@@ -1,0 +1,90 @@
+using System;
+using System.Globalization;
+using System.IO;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+/// <summary>
+/// The host's part of the game: opens a scene, runs the frame loop and takes typed input.
+/// </summary>
+public static class Program
+{
+    public static void Main(string[] args)
+    {
+        Application.persistentDataPath = Environment.GetEnvironmentVariable("GAME_DATA") ?? Path.Combine(Directory.GetCurrentDirectory(), "save");
+        Start(args.Length > 0 ? args[0] : "Main");
+        string line;
+        while (!Engine.Quitting && (line = Console.ReadLine()) != null && line.Trim() != "quit")
+            Command(line);
+        PlayerPrefs.Save();
+    }
+
+    /// <summary>Registers the scenes, opens one and runs its first frame.</summary>
+    public static void Start(string scene)
+    {
+        Scenes.Register();
+        Engine.LoadNow(scene);
+        Engine.Frame();
+    }
+
+    /// <summary>
+    /// One typed command; every command but wait is followed by one frame, so its effects settle.
+    /// </summary>
+    public static void Command(string line)
+    {
+        string[] word = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        if (word.Length == 0) return;
+        if (word[0] == "wait") { Engine.Run(Number(word[1])); return; }
+        if (word[0] == "screen") { Screen(); return; }
+        GameObject target = word.Length > 1 ? GameObject.Find(word[1]) : null;
+        if (target == null)
+        {
+            Console.WriteLine(word.Length > 1 ? "no active object " + word[1] : "commands: tap PATH | down/drag/up PATH X Y | slide PATH V | wait S | screen | quit");
+            return;
+        }
+        switch (word[0])
+        {
+            case "tap":
+                Button button = target.GetComponent<Button>();
+                if (button) button.onClick.Invoke();
+                else target.SendMessage("OnMouseDown");
+                break;
+            case "down":
+            case "drag":
+            case "up":
+                var data = new PointerEventData { position = new Vector2(Number(word[2]), Number(word[3])) };
+                foreach (var h in target.GetComponents<IPointerDownHandler>()) if (word[0] == "down") h.OnPointerDown(data);
+                foreach (var h in target.GetComponents<IDragHandler>()) if (word[0] == "drag") h.OnDrag(data);
+                foreach (var h in target.GetComponents<IPointerUpHandler>()) if (word[0] == "up") h.OnPointerUp(data);
+                break;
+            case "slide":
+                target.GetComponent<Slider>().value = Number(word[2]);
+                break;
+            default:
+                Console.WriteLine("unknown command " + word[0]);
+                return;
+        }
+        Engine.Frame();
+    }
+
+    static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);
+
+    /// <summary>The scene's name, then each active Text and each active Image with a sprite.</summary>
+    static void Screen()
+    {
+        var scene = UnityEngine.SceneManagement.SceneManager.GetActiveScene();
+        Console.WriteLine("[" + scene.name + "]");
+        foreach (GameObject root in scene.GetRootGameObjects()) Show(root.transform, root.name);
+    }
+
+    static void Show(Transform t, string path)
+    {
+        if (!t.gameObject.activeSelf) return;
+        Text text = t.GetComponent<Text>();
+        Image image = t.GetComponent<Image>();
+        if (text) Console.WriteLine(path + ": " + text.text.Replace("\n", " | "));
+        else if (image && image.sprite) Console.WriteLine(path + ": [" + image.sprite.name + "]" + (image.fillAmount < 1 ? " fill " + image.fillAmount.ToString("0.00") : ""));
+        for (int i = 0; i < t.childCount; i++) Show(t.GetChild(i), path + "/" + t.GetChild(i).name);
+    }
+}
