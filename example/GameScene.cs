@@ -202,12 +202,7 @@ public static partial class Scenes
 
         // HUD.
         GameObject canvas = UI("Canvas", null);
-        GameObject stick = UI("Joystick", canvas, 150, 150);
-        move.joystick = stick.AddComponent<FixedJoystick>();
-        GameObject background = Picture(stick, "Background", "background").gameObject;
-        background.GetComponent<RectTransform>().sizeDelta = new Vector2(200, 200);
-        Inspect(move.joystick, "background", background.GetComponent<RectTransform>());
-        Inspect(move.joystick, "handle", Picture(background, "Handle", "handle").GetComponent<RectTransform>());
+        move.joystick = Stick<FixedJoystick>(canvas);
         GameObject weaponPanel = UI("Weapon", canvas);
         EventTrigger attack = Picture(weaponPanel, "Attack", "attack").gameObject.AddComponent<EventTrigger>();
         attack.triggers.Add(new EventTrigger.Entry { eventID = EventTriggerType.PointerDown });

@@ -3,6 +3,7 @@ using System.Globalization;
 using System.IO;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>
@@ -29,7 +30,8 @@ public static class Program
     }
 
     /// <summary>
-    /// One typed command; every command but wait is followed by one frame, so its effects settle.
+    /// One typed command; every command but wait is followed by one frame, so its effects settle,
+    /// and by a second when that frame opened another scene, so its Start methods have run.
     /// </summary>
     public static void Command(string line)
     {
@@ -65,7 +67,9 @@ public static class Program
                 Console.WriteLine("unknown command " + word[0]);
                 return;
         }
+        string scene = SceneManager.GetActiveScene().name;
         Engine.Frame();
+        if (SceneManager.GetActiveScene().name != scene) Engine.Frame();
     }
 
     static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);
@@ -73,7 +77,7 @@ public static class Program
     /// <summary>The scene's name, then each active Text and each active Image with a sprite.</summary>
     static void Screen()
     {
-        var scene = UnityEngine.SceneManagement.SceneManager.GetActiveScene();
+        var scene = SceneManager.GetActiveScene();
         Console.WriteLine("[" + scene.name + "]");
         foreach (GameObject root in scene.GetRootGameObjects()) Show(root.transform, root.name);
     }

@@ -18,7 +18,7 @@ public class Getfloor : MonoBehaviour
                 {
                     BagId bagId = bag.Bag[i];
                     bagId.isNone = false;
-                    // num is not set here, so the slot keeps whatever count it held before.
+                    bagId.num = 1;
                     bagId.id = ID;
                     bagId.sprite = GetComponent<SpriteRenderer>().sprite;
                     // The pickup is destroyed only when an empty slot took it; with a full bag it

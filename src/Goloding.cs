@@ -41,7 +41,7 @@ public class Goloding : MonoBehaviour
             // 10 maps 0.9 to 1.0.
             tempPro = Mathf.Lerp(tempPro, Async.progress, Time.deltaTime);
             text.text = (int)(tempPro / 9 * 10 * 100) + "%";
-            image.fillAmount = (int)(tempPro / 9 * 10 / 100);
+            image.fillAmount = tempPro / 9 * 10;
             // Fires once the eased value reads 99 percent, since Lerp only approaches 0.9.
             if ((int)(tempPro / 9 * 10*100) == 99)
             {

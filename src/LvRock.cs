@@ -18,6 +18,7 @@ public class LvRock : MonoBehaviour
                 if (b.isNone == true)
                 {
                     b.isNone = false;
+                    b.num = 1;
                     b.id = ID;
                     b.sprite = this.GetComponent<SpriteRenderer>().sprite;
                     b.goodsType = BagId.GoodsType.物品;

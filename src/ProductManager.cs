@@ -41,8 +41,10 @@ public class ProductManager : MonoBehaviour
     {
         for (int i = 0; i < 4; i++)
         {
-            // Each Refresh adds a new BuyId component to the child.
-            BuyId buyId=transform.GetChild(i).gameObject.AddComponent<BuyId>();
+            // An offer keeps its BuyId across restocks, so one Buy button buys one offer.
+            BuyId buyId=transform.GetChild(i).gameObject.GetComponent<BuyId>();
+            if (!buyId)
+                buyId=transform.GetChild(i).gameObject.AddComponent<BuyId>();
             // Random.Range with int bounds excludes the top, so 0 or 1 picks weapon or goods at
             // even odds.
             if (Random.Range(0,2)==0)//随机类型为武器
@@ -53,11 +55,10 @@ public class ProductManager : MonoBehaviour
                 {
                     if (j==num)
                     {
-                        num = ShopWeapons.weapons[j].id;
+                        buyId.id = ShopWeapons.weapons[j].id;
                         break;
                     }
                 }
-                // The weapon sprite is looked up by buyId.id, not by the num chosen above.
                 buyId.sprite = ShopWeapons.weapons[buyId.id].sprite;
                 // The integer Range excludes MaxMoney, so prices run from MinMoney to MaxMoney
                 // minus one.

@@ -6,7 +6,7 @@ public class Server : MonoBehaviour
 {
     [Range(0, 65535)]
     public int port;
-    static Room room;
+    static Room room = new Room();
     private void Start()
     {
         // Bound to loopback, so only this device can connect; the backlog holds up to 10 pending

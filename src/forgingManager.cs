@@ -125,9 +125,7 @@ public class forgingManager : MonoBehaviour
                     // else branch and is emptied.
                     if (item.num > bag.items[ItemId].num[i])
                     {
-                        // The covered amount is always written to index 0, whatever material i
-                        // matched.
-                        num[0] = bag.items[ItemId].num[i];
+                        num[i] = bag.items[ItemId].num[i];
                         item.num -= bag.items[ItemId].num[i];
                         print("ta够了" + item.num);
                         break;
