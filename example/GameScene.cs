@@ -115,8 +115,8 @@ public static partial class Scenes
         var weaponBooks = ScriptableObject.CreateInstance<WeaponBooks>();
         weaponBooks.weapons = new List<WeaponAllrabri> { sword, gun };
         var recipes = ScriptableObject.CreateInstance<forgingBag>();
-        recipes.items.Add(Recipe(forgingType.Goods, null, pill, (stone, 2), (wood, 2)));
-        recipes.items.Add(Recipe(forgingType.Weapon, gun, null, (wood, 3)));
+        recipes.items.Add(Recipe(forgingType.Goods, null, pill, (stone, 2), (wood, 3)));
+        recipes.items.Add(Recipe(forgingType.Weapon, gun, null, (wood, 4)));
 
         // Map.
         GameObject map = Thing("map", null, 0, 0);

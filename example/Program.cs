@@ -39,7 +39,7 @@ public static class Program
         if (word.Length == 0) return;
         if (word[0] == "wait") { Engine.Run(Number(word[1])); return; }
         if (word[0] == "screen") { Screen(); return; }
-        GameObject target = word.Length > 1 ? GameObject.Find(word[1]) : null;
+        GameObject target = word.Length > 1 ? Find(word[1]) : null;
         if (target == null)
         {
             Console.WriteLine(word.Length > 1 ? "no active object " + word[1] : "commands: tap PATH | down/drag/up PATH X Y | slide PATH V | wait S | screen | quit");
@@ -70,6 +70,22 @@ public static class Program
         string scene = SceneManager.GetActiveScene().name;
         Engine.Frame();
         if (SceneManager.GetActiveScene().name != scene) Engine.Frame();
+    }
+
+    /// <summary>An active object by a / path, as GameObject.Find takes it; a part #N stands for
+    /// child N, since copies share their names.</summary>
+    static GameObject Find(string path)
+    {
+        string[] parts = path.Split('/');
+        GameObject found = GameObject.Find(parts[0]);
+        for (int i = 1; i < parts.Length && found != null; i++)
+        {
+            Transform t = found.transform;
+            Transform next = !parts[i].StartsWith("#") ? t.Find(parts[i])
+                : int.TryParse(parts[i].Substring(1), out int n) && n < t.childCount ? t.GetChild(n) : null;
+            found = next != null && next.gameObject.activeSelf ? next.gameObject : null;
+        }
+        return found;
     }
 
     static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);

@@ -17,8 +17,8 @@ namespace UnityEngine
         internal static AsyncOperation pending;
         /// <summary>Builds a scene by name, as its scene file would lay it out.</summary>
         public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
-        /// <summary>Set by Application.Quit.</summary>
-        public static bool Quitting { get; internal set; }
+        /// <summary>Set by Application.Quit; the host ends its run.</summary>
+        public static bool Quitting { get; set; }
         static HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
