@@ -153,8 +153,8 @@ public static partial class Scenes
         刷怪 spawner = Thing("刷怪机", null, 0, 0).AddComponent<刷怪>();
         spawner.Mouster = Monster("怪物", 6, 2, 1.5f, hurtText, stoneDrop);
         spawner.Parasite = Monster("寄生怪", 10, 3, 1f, hurtText, stoneDrop);
-        spawner.MaxX = spawner.MaxY = -8;
-        spawner.MinX = spawner.MinY = 8;
+        spawner.MaxX = spawner.MaxY = -6;
+        spawner.MinX = spawner.MinY = 6;
         spawner.MinMouster = 3;
         spawner.MaxMouster = 13;
         spawner.ParasiteNum = 70;

@@ -284,8 +284,24 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static void Log(object message) => Console.WriteLine(message);
-        public static void LogException(Exception e) => Console.WriteLine(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
+        static string last;
+        public static void Log(object message)
+        {
+            last = null;
+            Console.WriteLine(message);
+        }
+        /// <summary>The same exception again in a row is collapsed, as the console does.</summary>
+        public static void LogException(Exception e)
+        {
+            string text = e.GetType().Name + ": " + e.Message;
+            foreach (string line in (e.StackTrace ?? "").Split('\n'))
+            {
+                if (line.Contains(" InvokeStub_") || line.Contains(" System.Reflection.")) break;
+                text += "\n" + line.TrimEnd();
+            }
+            if (text != last) Console.WriteLine(text);
+            last = text;
+        }
     }
 
     /// <summary>Public fields to and from JSON, handed on to System.Text.Json.</summary>

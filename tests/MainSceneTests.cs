@@ -147,7 +147,7 @@ public class MainSceneTests : Play
         Assert.IsType<Room>(new NetTools().ByteToClass(bytes, length));
     }
 
-    class Plain { public int a; }
+    class Plain { public int a = 1; }
 
     [Fact]
     public void M9_NetToolsRefusesUnknownAndUnserialisableTypes()
