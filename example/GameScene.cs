@@ -398,14 +398,20 @@ public static partial class Scenes
         return monster;
     }
 
-    static GameObject Melee(WeaponAllrabri data)
+    /// <summary>A weapon prefab with the stats of its book entry.</summary>
+    static 武器 Arm(WeaponAllrabri data, 武器.WQLX type)
     {
-        GameObject sword = Prefab(data.name, data.name);
-        武器 weapon = sword.AddComponent<武器>();
+        武器 weapon = Prefab(data.name, data.name).AddComponent<武器>();
         weapon.武器名称 = data.name;
-        weapon.武器类型 = 武器.WQLX.近战;
+        weapon.武器类型 = type;
         weapon.CD = data.cd;
         weapon.武器伤害 = data.hurt;
+        return weapon;
+    }
+
+    static GameObject Melee(WeaponAllrabri data)
+    {
+        GameObject sword = Arm(data, 武器.WQLX.近战).gameObject;
         sword.AddComponent<常规近战武器>().Speed = 350;
         Shape<BoxCollider2D>(sword, true, 1).offset = new Vector2(1, 0);
         return sword;
@@ -413,12 +419,8 @@ public static partial class Scenes
 
     static GameObject Ranged(WeaponAllrabri data)
     {
-        GameObject gun = Prefab(data.name, data.name);
-        武器 weapon = gun.AddComponent<武器>();
-        weapon.武器名称 = data.name;
-        weapon.武器类型 = 武器.WQLX.远战;
-        weapon.CD = data.cd;
-        weapon.武器伤害 = data.hurt;
+        武器 weapon = Arm(data, 武器.WQLX.远战);
+        GameObject gun = weapon.gameObject;
         weapon.消耗能量 = 5;
         常规远程武器 shooter = gun.AddComponent<常规远程武器>();
         shooter.Speed = 10;
