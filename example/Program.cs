@@ -14,7 +14,14 @@ public static class Program
     public static void Main(string[] args)
     {
         Application.persistentDataPath = Environment.GetEnvironmentVariable("GAME_DATA") ?? Path.Combine(Directory.GetCurrentDirectory(), "save");
-        Start(args.Length > 0 ? args[0] : "Main");
+        string scene = args.Length > 0 ? args[0] : "Main";
+        Scenes.Register();
+        if (!Engine.Scenes.ContainsKey(scene))
+        {
+            Console.WriteLine("scenes: " + string.Join(", ", Engine.Scenes.Keys));
+            return;
+        }
+        Start(scene);
         string line;
         while (!Engine.Quitting && (line = Console.ReadLine()) != null && line.Trim() != "quit")
             Command(line);

@@ -252,7 +252,14 @@ namespace UnityEngine
     {
         static Dictionary<string, int> values;
         static string loadedFrom;
-        static PlayerPrefs() { AppDomain.CurrentDomain.ProcessExit += (s, e) => Save(); }
+        static PlayerPrefs()
+        {
+            AppDomain.CurrentDomain.ProcessExit += (s, e) =>
+            {
+                try { Save(); }
+                catch (IOException) { }
+            };
+        }
         static string File => Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt");
         static Dictionary<string, int> Values
         {
