@@ -141,6 +141,9 @@ public class GameWorldTests : Play
     public void G6_RangedWeaponSpendsEnergyOnBullets()
     {
         Game();
+        RandomFloor floor = Get<RandomFloor>("map");
+        foreach (Transform obstacle in floor.father_rock.Cast<Transform>().Concat(floor.father_tree.Cast<Transform>()))
+            Object.Destroy(obstacle.gameObject);
         Find("人物_0/武器").GetComponent<WQSZ>().id = 1;
         GameObject monster = Monster(3, 0, 100);
         Do("wait 0.1", "down Canvas/Weapon/Attack 0 0", "wait 1", "up Canvas/Weapon/Attack 0 0");
@@ -160,7 +163,7 @@ public class GameWorldTests : Play
         Assert.True(tree.Hp <= 0);
         Assert.Equal("stump", tree.GetComponent<SpriteRenderer>().sprite.name);
         Assert.Contains(UnityEngine.SceneManagement.SceneManager.GetActiveScene().GetRootGameObjects(), g => g.GetComponent<LvRock>() && g.name == "木头");
-        Tree bare = trees.GetChild(1).GetComponent<Tree>();
+        Tree bare = trees.Cast<Transform>().Select(t => t.GetComponent<Tree>()).First(t => t.Hp > 0);
         bare.isHasAnim = false;
         bare.Hp = 0;
         Do("wait 0.1");
