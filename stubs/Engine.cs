@@ -47,7 +47,7 @@ namespace UnityEngine
         public static void Frame()
         {
             var scripts = new List<MonoBehaviour>();
-            Collect(scripts, null);
+            Walk(roots, c => { if (c is MonoBehaviour m) scripts.Add(m); });
             foreach (MonoBehaviour m in scripts)
                 if (!m.started && Alive(m))
                 {
@@ -62,19 +62,16 @@ namespace UnityEngine
 
         static bool Alive(MonoBehaviour m) => !m.destroyed && m.go.activeInHierarchy && m.go.InScene;
 
-        static void Collect(List<MonoBehaviour> scripts, List<Component> physics)
+        /// <summary>Each component of the active objects from these down, in hierarchy order.</summary>
+        static void Walk(IList<GameObject> from, Action<Component> visit)
         {
             var stack = new Stack<Transform>();
-            for (int i = roots.Count - 1; i >= 0; i--) stack.Push(roots[i].transform);
+            for (int i = from.Count - 1; i >= 0; i--) stack.Push(from[i].transform);
             while (stack.Count > 0)
             {
                 GameObject g = stack.Pop().gameObject;
                 if (!g.activeSelf) continue;
-                foreach (Component c in g.components)
-                {
-                    if (c is MonoBehaviour m) scripts?.Add(m);
-                    if (c is Collider2D || c is Rigidbody2D || c is Rigidbody) physics?.Add(c);
-                }
+                foreach (Component c in g.components) visit(c);
                 for (int i = g.transform.children.Count - 1; i >= 0; i--) stack.Push(g.transform.children[i]);
             }
         }
@@ -84,15 +81,7 @@ namespace UnityEngine
         {
             if (building || !g.activeInHierarchy || !g.InScene) return;
             var scripts = new List<MonoBehaviour>();
-            var stack = new Stack<Transform>();
-            stack.Push(g.transform);
-            while (stack.Count > 0)
-            {
-                GameObject o = stack.Pop().gameObject;
-                if (!o.activeSelf) continue;
-                foreach (Component c in o.components) if (c is MonoBehaviour m && !m.awoken) scripts.Add(m);
-                for (int i = o.transform.children.Count - 1; i >= 0; i--) stack.Push(o.transform.children[i]);
-            }
+            Walk(new[] { g }, c => { if (c is MonoBehaviour m && !m.awoken) scripts.Add(m); });
             foreach (MonoBehaviour m in scripts)
             {
                 m.awoken = true;
@@ -134,15 +123,13 @@ namespace UnityEngine
         /// where at least one collider belongs to a Rigidbody2D.</summary>
         static void Physics()
         {
-            var parts = new List<Component>();
-            Collect(null, parts);
             var colliders = new List<Collider2D>();
-            foreach (Component c in parts)
+            Walk(roots, c =>
             {
                 if (c is Rigidbody2D r2) r2.Step();
                 else if (c is Rigidbody r3) r3.Step();
-                else colliders.Add((Collider2D)c);
-            }
+                else if (c is Collider2D collider) colliders.Add(collider);
+            });
             var bodies = colliders.ConvertAll(c => c.attachedRigidbody);
             var now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Count; i++)
