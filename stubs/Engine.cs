@@ -196,7 +196,6 @@ namespace UnityEngine
                     AsyncOperation done = pending;
                     LoadNow(done.scene);
                     done.progress = 1;
-                    done.isDone = true;
                 }
             }
         }
@@ -315,7 +314,6 @@ namespace UnityEngine
     {
         internal string scene;
         public float progress { get; internal set; }
-        public bool isDone { get; internal set; }
         public bool allowSceneActivation = true;
     }
 }

@@ -117,7 +117,6 @@ namespace UnityEngine
         /// <summary>An object kept outside the scene, for Instantiate to copy (host side).</summary>
         public static GameObject Prefab(string name) => new GameObject(name, false) { prefab = true };
 
-        public GameObject gameObject => this;
         public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         internal bool InScene
         {

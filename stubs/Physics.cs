@@ -8,8 +8,7 @@ namespace UnityEngine
 
     public class Rigidbody2D : Component
     {
-        public Vector2 velocity;
-        public float mass = 1;
+        internal Vector2 velocity;
         Vector2? moveTo;
         public Vector2 position
         {
@@ -18,8 +17,9 @@ namespace UnityEngine
         }
         /// <summary>Takes effect in the next physics step.</summary>
         public void MovePosition(Vector2 target) => moveTo = target;
+        /// <summary>Mass 1: an impulse adds itself to the velocity, a force its share of a step.</summary>
         public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force) =>
-            velocity += mode == ForceMode2D.Impulse ? force / mass : force * (Time.fixedDeltaTime / mass);
+            velocity += mode == ForceMode2D.Impulse ? force : force * Time.fixedDeltaTime;
         internal void Step()
         {
             position = moveTo ?? position + velocity * Time.fixedDeltaTime;
@@ -29,10 +29,10 @@ namespace UnityEngine
 
     public class Rigidbody : Component
     {
-        public Vector3 velocity;
-        public float mass = 1;
+        internal Vector3 velocity;
+        /// <summary>Mass 1: a force adds its share of a step, a velocity change adds itself.</summary>
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) =>
-            velocity += mode == ForceMode.VelocityChange ? force : force * (Time.fixedDeltaTime / mass);
+            velocity += mode == ForceMode.VelocityChange ? force : force * Time.fixedDeltaTime;
         internal void Step() => transform.position = transform.position + velocity * Time.fixedDeltaTime;
     }
 
