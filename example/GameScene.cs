@@ -10,7 +10,7 @@ public static partial class Scenes
     static readonly Dictionary<string, Sprite> art = new Dictionary<string, Sprite>();
     static Sprite Art(string name) => art.TryGetValue(name, out Sprite s) ? s : art[name] = new Sprite(name);
 
-    /// <summary>A world object at (x, y) under parent (a prefab's children stay out of the scene).</summary>
+    /// <summary>A world object at (x, y), under parent when one is given.</summary>
     static GameObject Thing(string name, GameObject parent, float x, float y, string sprite = null, string tag = null)
     {
         var g = new GameObject(name);
