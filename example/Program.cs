@@ -14,26 +14,25 @@ public static class Program
     public static void Main(string[] args)
     {
         Application.persistentDataPath = Environment.GetEnvironmentVariable("GAME_DATA") ?? Path.Combine(Directory.GetCurrentDirectory(), "save");
-        string scene = args.Length > 0 ? args[0] : "Main";
-        Scenes.Register();
-        if (!Engine.Scenes.ContainsKey(scene))
+        if (!Start(args.Length > 0 ? args[0] : "Main"))
         {
             Console.WriteLine("scenes: " + string.Join(", ", Engine.Scenes.Keys));
             return;
         }
-        Start(scene);
         string line;
         while (!Engine.Quitting && (line = Console.ReadLine()) != null && line.Trim() != "quit")
             Command(line);
         PlayerPrefs.Save();
     }
 
-    /// <summary>Registers the scenes, opens one and runs its first frame.</summary>
-    public static void Start(string scene)
+    /// <summary>Registers the scenes, opens one and runs its first frame; false for an unknown one.</summary>
+    public static bool Start(string scene)
     {
         Scenes.Register();
+        if (!Engine.Scenes.ContainsKey(scene)) return false;
         Engine.LoadNow(scene);
         Engine.Frame();
+        return true;
     }
 
     /// <summary>
@@ -63,9 +62,9 @@ public static class Program
             case "drag":
             case "up":
                 var data = new PointerEventData { position = new Vector2(Number(word[2]), Number(word[3])) };
-                foreach (var h in target.GetComponents<IPointerDownHandler>()) if (word[0] == "down") h.OnPointerDown(data);
-                foreach (var h in target.GetComponents<IDragHandler>()) if (word[0] == "drag") h.OnDrag(data);
-                foreach (var h in target.GetComponents<IPointerUpHandler>()) if (word[0] == "up") h.OnPointerUp(data);
+                if (word[0] == "down") foreach (var h in target.GetComponents<IPointerDownHandler>()) h.OnPointerDown(data);
+                else if (word[0] == "drag") foreach (var h in target.GetComponents<IDragHandler>()) h.OnDrag(data);
+                else foreach (var h in target.GetComponents<IPointerUpHandler>()) h.OnPointerUp(data);
                 break;
             case "slide":
                 target.GetComponent<Slider>().value = Number(word[2]);
