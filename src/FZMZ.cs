@@ -11,7 +11,7 @@ public class FZMZ : MonoBehaviour
     private void OnTriggerStay2D(Collider2D collision)
     {
         // Sibling indexes change when enemies are destroyed, so the stored index can later point
-        // to another enemy or go past the end.
+        // to another enemy; Update clears one past the end.
         if (collision.CompareTag("敌人") && collision.transform.GetSiblingIndex() > thisEnemy)
         {
             thisEnemy= collision.transform.GetSiblingIndex();
@@ -28,6 +28,7 @@ public class FZMZ : MonoBehaviour
     }
     private void Update()
     {
+        if (thisEnemy >= GameObject.Find("敌人父对象").transform.childCount) thisEnemy = -1;
         if (thisEnemy < 0)//待机
         {
             // With no target it aims one unit to the right, which gives angle 0.

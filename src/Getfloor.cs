@@ -20,6 +20,7 @@ public class Getfloor : MonoBehaviour
                     bagId.isNone = false;
                     bagId.num = 1;
                     bagId.id = ID;
+                    bagId.goodsType = BagId.GoodsType.物品;
                     bagId.sprite = GetComponent<SpriteRenderer>().sprite;
                     // The pickup is destroyed only when an empty slot took it; with a full bag it
                     // stays.

@@ -153,6 +153,20 @@ public class GameWorldTests : Play
     }
 
     [Fact]
+    public void G6_WeaponTurnsToTheEnemyLeftAfterALowerOneDies()
+    {
+        Game();
+        GameObject first = Monster(0, 3, 100), last = Monster(3, 0, 100);
+        Enemies.GetComponent<DRfather>().suspend = true;
+        Do("wait 0.1");
+        first.GetComponent<Attack>().Hp = 0;
+        Do("wait 0.1");
+        last.transform.position = new Vector3(-3, 0, 0);
+        Assert.DoesNotContain("Exception", Output(() => Do("wait 0.3")));
+        Assert.True(Find("人物_0/武器").transform.right.x < -0.9f);
+    }
+
+    [Fact]
     public void G7_FelledTreeDropsItsItem()
     {
         Game();
@@ -187,7 +201,7 @@ public class GameWorldTests : Play
         Assert.Equal((32, 2, 1), (Slot(0).num, Slot(1).id, Slot(1).num));
         Put(2, 2);
         Do("wait 0.1");
-        Assert.Equal((0, 1), (Slot(2).id, Slot(2).num));
+        Assert.Equal((0, 1, BagId.GoodsType.物品), (Slot(2).id, Slot(2).num, Slot(2).goodsType));
     }
 
     [Fact]
