@@ -17,7 +17,7 @@ public class BuyId :MonoBehaviour
         Buy.onClick.AddListener(buy);
     }
     /// <summary>
-    /// Charges money once, then places the goods in the first empty bag slot.
+    /// Places the goods in the first empty bag slot and charges money for it once.
     /// </summary>
     void buy()
     {
@@ -25,7 +25,6 @@ public class BuyId :MonoBehaviour
         {
         if (PlayerPrefs.GetInt("Money") >= money)
         {
-            PlayerPrefs.SetInt("Money", PlayerPrefs.GetInt("Money") - money);
             isOk = true;
         }
         if (isOk)
@@ -34,6 +33,7 @@ public class BuyId :MonoBehaviour
                 {
                     if (item.isNone)
                     {
+                        PlayerPrefs.SetInt("Money", PlayerPrefs.GetInt("Money") - money);
                         item.id = id;
                         item.num = 1;
                         item.goodsType = goodsType;
@@ -46,7 +46,7 @@ public class BuyId :MonoBehaviour
                         break;
                     }
                 }
-            // isOk is reset even when no bag slot was free.
+            // isOk is reset even when no bag slot was free; then nothing is charged.
             isOk = false;
         }
     }

@@ -29,9 +29,18 @@ public class Client : MonoBehaviour
             //连接登录
             socket.BeginConnect(endPoint, (asyncResult) =>
             {
-                print("正在连接"+port);
-                socket.BeginReceive(bytes, 0, bytes.Length, SocketFlags.None, new System.AsyncCallback(asyncCallBack), socket);
-                print("连接成功");
+                try
+                {
+                    print("正在连接"+port);
+                    socket.EndConnect(asyncResult);
+                    socket.BeginReceive(bytes, 0, bytes.Length, SocketFlags.None, new System.AsyncCallback(asyncCallBack), socket);
+                    print("连接成功");
+                }
+                catch (System.Exception e)
+                {
+                    print(e);
+                    socket.Close();
+                }
             }, socket);
 
         }

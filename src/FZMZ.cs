@@ -10,8 +10,8 @@ public class FZMZ : MonoBehaviour
     public Vector3 y;
     private void OnTriggerStay2D(Collider2D collision)
     {
-        // Sibling indexes change when enemies are destroyed, so the stored index can later point
-        // to another enemy; Update clears one past the end.
+        // Sibling indexes change when enemies are destroyed, so the target is picked again after
+        // each physics step; Update clears one past the end.
         if (collision.CompareTag("敌人") && collision.transform.GetSiblingIndex() > thisEnemy)
         {
             thisEnemy= collision.transform.GetSiblingIndex();
@@ -46,6 +46,7 @@ public class FZMZ : MonoBehaviour
         // Atan2 gives the heading in degrees, for example a target above gives 90.
         var playerManaAngle = Mathf.Atan2(playerMana.y, playerMana.x) * Mathf.Rad2Deg;//转角
         transform.localEulerAngles = new Vector3(0f, 0f, playerManaAngle);//局部欧拉角
+        thisEnemy = -1;
 
         
 

@@ -33,7 +33,7 @@ public class hurtText : MonoBehaviour
         time += Time.deltaTime;
         // Font size drops by one each frame, so it depends on frame rate.
         GetComponent<Text>().fontSize--;
-        // Alpha falls by the total elapsed time, so the fade speeds up over time.
-        color.a -= time;
+        // Alpha falls evenly, reaching 0 after dleTime seconds.
+        color.a -= Time.deltaTime / dleTime;
     }
 }

@@ -16,12 +16,12 @@ public class Plot : MonoBehaviour
     {
         // The text is split again on every call; a '\r' before each '\n' stays at the end of the
         // line.
-        return text.text.Split('\n')[index];
+        return text.text.Split('\n', System.StringSplitOptions.RemoveEmptyEntries)[index];
     }
 
     private int GetLength()
     {
-        return text.text.Split('\n').Length; 
+        return text.text.Split('\n', System.StringSplitOptions.RemoveEmptyEntries).Length; 
     }
     private void OnCollisionEnter2D(Collision2D collision)
     {

@@ -85,7 +85,7 @@ public class SaveObject : MonoBehaviour
         BinaryFormatter bf = new BinaryFormatter();  
         path = Application.persistentDataPath + "/"+name+".txt"; 
         // File.Create truncates an existing save before writing.
-        FileStream file = File.Create(path);
+        using FileStream file = File.Create(path);
         if (saveMode == SaveMode.player)
         {
             SavePlayer player = this.player();
@@ -105,7 +105,6 @@ public class SaveObject : MonoBehaviour
             bf.Serialize(file, enemy);
         }
         print("保存成功，路径："+path);
-        // Close is not reached if Serialize throws, and the file stays open.
         file.Close();
     }
     public void Read()
@@ -114,7 +113,7 @@ public class SaveObject : MonoBehaviour
         BinaryFormatter bf = new BinaryFormatter(); 
         bf.Binder = new SaveBinder();
         // Throws when no save file with this name exists yet.
-        FileStream file = File.Open(path, FileMode.Open);//打开文件
+        using FileStream file = File.Open(path, FileMode.Open);//打开文件
         object Save = bf.Deserialize(file);//读取文件
         file.Close();
         // The cast below throws if the file holds a different save kind than saveMode.
@@ -168,6 +167,7 @@ public class SaveObject : MonoBehaviour
             //打开地图数据
             RandomFloor RF = GetComponent<RandomFloor>();
             SaveMap mapData = (SaveMap)Save;
+            RF.map = mapData;
             //清空父级下的所有子对象
             for (int i = 0; i < RF.father_grass.childCount; i++)
             {
@@ -187,9 +187,9 @@ public class SaveObject : MonoBehaviour
             Vector2 old = RF.StartPos;
             Vector2 StartPos= RF.StartPos;
             // Each inner pass moves x across a row; x is then reset and y goes up one.
-            for(int i = 0; i < 150; i++)
+            for(int i = 0; i < RF.h; i++)
             {
-                for(int j = 0; j < 150; j++)
+                for(int j = 0; j < RF.w; j++)
                 {
                     if (mapData.map[i, j]==0)
                     {

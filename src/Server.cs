@@ -23,13 +23,14 @@ public class Server : MonoBehaviour
         socket.BeginAccept(new System.AsyncCallback(CallBackAccept), socket);
     }
     /// <summary>
-    /// Handles a single connection, because BeginAccept is not posted again.
+    /// Handles a single connection: BeginAccept is not posted again and the listener is closed.
     /// </summary>
     static void CallBackAccept(System.IAsyncResult ar)
     {
         print("开始接受");
         Socket temp = (Socket)ar.AsyncState;
         Socket clientSocket = temp.EndAccept(ar);
+        temp.Close();
         print("连接上客户端" + clientSocket.RemoteEndPoint);
         send(clientSocket, room);
         print("发送了消息");
@@ -46,12 +47,13 @@ public class Server : MonoBehaviour
                 {
                     int len = socket.EndSend(IAsyncResult);
                     print("发送长度：" + len);
-                    // The client socket closes only after the whole send has completed.
+                    // The client socket closes after the whole send has completed, or when it fails.
                     socket.Close();
                 }
                 catch (System.Exception e)
                 {
                     print(e);
+                    socket.Close();
                 }
                 
             }, socket);
@@ -59,6 +61,7 @@ public class Server : MonoBehaviour
         catch (System.Exception e)
         {
             print(e);
+            socket.Close();
         }
     }
 }

@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 
 /// <summary>
-/// Daily sign-in panel that stores the day of the month in Sign.txt.
+/// Daily sign-in panel that stores the date of the last sign-in in Sign.txt.
 /// </summary>
 public class Sign : MonoBehaviour
 {
@@ -22,9 +22,7 @@ public class Sign : MonoBehaviour
         }
         else
         {
-            // Only the day of the month is compared, so the same day in the next month counts as
-            // signed in.
-            int day = DateTime.Now.Day;
+            string day = DateTime.Now.ToString("yyyy-MM-dd");
             print(day);
             string[] lines = System.IO.File.ReadAllLines(Application.persistentDataPath + "/Sign.txt");
             // An empty file or a different day leaves the panel visible.
@@ -42,7 +40,7 @@ public class Sign : MonoBehaviour
         //创建文件
         var fileStream = new FileStream(Application.persistentDataPath + "/Sign.txt", FileMode.Create);
         //写入天数
-        byte[] bytes = System.Text.Encoding.UTF8.GetBytes(DateTime.Now.Day.ToString());
+        byte[] bytes = System.Text.Encoding.UTF8.GetBytes(DateTime.Now.ToString("yyyy-MM-dd"));
 
         fileStream.Write(bytes, 0, bytes.Length);
         //关闭

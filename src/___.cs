@@ -63,7 +63,7 @@ public class 刷怪 : MonoBehaviour
             // runs when the first fails.
             if (Random.Range(0, 100) < ParasiteNum)//寄生怪刷新几率
             {
-                thisMon = Instantiate(Mouster, new Vector3(Random.Range(MaxX, MinX), Random.Range(MaxY, MinY), 0), transform.rotation);
+                thisMon = Instantiate(Parasite, new Vector3(Random.Range(MaxX, MinX), Random.Range(MaxY, MinY), 0), transform.rotation);
             }
             else if (Random.Range(0, 100) < ParasiteNum1)
             {

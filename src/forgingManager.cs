@@ -103,8 +103,8 @@ public class forgingManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Takes the recipe's materials out of the shared bag and, when the first material is covered,
-    /// puts the result into the first empty slot.
+    /// When the shared bag holds every material of the recipe, takes them out and puts the result
+    /// into the first empty slot; otherwise the bag is left as it is.
     /// </summary>
     public void forging()
     {
@@ -112,6 +112,21 @@ public class forgingManager : MonoBehaviour
         bool isEnough = false;
         // Only indices up to 5 exist, so a recipe with more than six materials would throw here.
         int[] num = new int[6];
+        //先数材料，不够就不动背包
+        for (int i = 0; i < bag.items[ItemId].num.Count; i++)
+        {
+            int have = 0;
+            foreach (BagId item in bagData.Bag)
+            {
+                if (item.goodsType == BagId.GoodsType.物品 && bag.items[ItemId].goods[i].id == item.id)
+                    have += item.num;
+            }
+            if (have < bag.items[ItemId].num[i])
+            {
+                print("没有成功");
+                return;
+            }
+        }
         //查找背包
         foreach (BagId item in bagData.Bag)
         {
@@ -121,20 +136,19 @@ public class forgingManager : MonoBehaviour
                 //判断是否符合条件
                 if (item.goodsType == BagId.GoodsType.物品 && bag.items[ItemId].goods[i].id == item.id)
                 {
-                    // Strictly greater: a stack holding exactly the required count goes to the
-                    // else branch and is emptied.
-                    if (item.num > bag.items[ItemId].num[i])
+                    // Strictly greater: a stack holding exactly the count still required goes to
+                    // the else branch and is emptied.
+                    if (item.num > bag.items[ItemId].num[i] - num[i])
                     {
+                        item.num -= bag.items[ItemId].num[i] - num[i];
                         num[i] = bag.items[ItemId].num[i];
-                        item.num -= bag.items[ItemId].num[i];
                         print("ta够了" + item.num);
                         break;
                     }
                     else
                     {
                         print("ta不够");
-                        // A stack that is not enough is emptied and the slot freed, even if the
-                        // recipe then fails.
+                        // A stack that is not enough is emptied and the slot freed.
                         num[i] += item.num;
                         item.num = 0;
                         item.isNone = true;
@@ -148,9 +162,8 @@ public class forgingManager : MonoBehaviour
             }
         }
 
-        // Only the first material's count decides success; with an empty num list num[0] throws
-        // before the Count check runs.
-        if (num[0] == bag.items[ItemId].num[0] && bag.items[ItemId].num.Count > 0)
+        // Every material was counted above; a recipe with no materials forges nothing.
+        if (bag.items[ItemId].num.Count > 0 && num[0] == bag.items[ItemId].num[0])
         {
             isEnough = true;
             print("材料够了");

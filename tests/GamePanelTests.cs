@@ -91,6 +91,7 @@ public class GamePanelTests : Play
         Fill(12, 1, 1, BagId.GoodsType.武器);
         Find("人物_0/武器").GetComponent<WQSZ>().id = 1;
         int rocks = Get<RandomFloor>("map").father_rock.childCount, monsters = Enemies.childCount;
+        int[,] laid = Get<RandomFloor>("map").map.map;
         Do("tap Canvas/Save", "tap Canvas/Back", "tap Canvas/Continue");
         WaitFor("Game");
         Assert.Equal((7, 3, 4), (Player.Hp, Player.Lv, Player.Dice));
@@ -98,6 +99,8 @@ public class GamePanelTests : Play
         Assert.Equal((2, 5, BagId.GoodsType.物品, "内力石"), (Slot(0).id, Slot(0).num, Slot(0).goodsType, Slot(0).sprite.name));
         Assert.NotNull(Find("人物_0/武器/香肠枪"));
         Assert.Equal(rocks, Get<RandomFloor>("map").father_rock.childCount);
+        Assert.Equal(40 * 40 - rocks, Get<RandomFloor>("map").father_grass.childCount);
+        Assert.Equal(laid, Get<RandomFloor>("map").map.map);
         Assert.True(Enemies.childCount >= monsters);
     }
 
@@ -142,6 +145,10 @@ public class GamePanelTests : Play
         int money = PlayerPrefs.GetInt("Money");
         Do("tap Canvas/Shop/Offers/Offer1/Buy");
         Assert.Equal(money - Get<BuyId>("Canvas/Shop/Offers/Offer1").money, PlayerPrefs.GetInt("Money"));
+        for (int i = 0; i < 12; i++) Fill(i, 3, 1);
+        money = PlayerPrefs.GetInt("Money");
+        Do("tap Canvas/Shop/Offers/Offer2/Buy");
+        Assert.Equal((money, false), (PlayerPrefs.GetInt("Money"), Get<BuyId>("Canvas/Shop/Offers/Offer2").isNull));
     }
 
     [Fact]
@@ -161,6 +168,11 @@ public class GamePanelTests : Play
         Fill(1, 3, 5);
         Do("tap Canvas/Forge/Furnace/Forge");
         Assert.Equal((3, 2, 4, BagId.GoodsType.物品), (Slot(0).num, Slot(1).num, Slot(2).id, Slot(2).goodsType));
+        Fill(0, 2, 1);
+        Fill(1, 3, 3);
+        Fill(3, 2, 5);
+        Do("tap Canvas/Forge/Furnace/Forge");
+        Assert.Equal((4, true, 4), (Slot(0).id, Slot(1).isNone, Slot(3).num));
     }
 
     [Fact]
@@ -172,6 +184,12 @@ public class GamePanelTests : Play
         Fill(1, 3, 5);
         Do("wait 0.1", "tap Canvas/Forge/Furnace/Forge");
         Assert.DoesNotContain(Enumerable.Range(0, 12), i => Slot(i).id == 4);
+        Assert.Equal((1, 5), (Slot(0).num, Slot(1).num));
+        Fill(0, 2, 2);
+        Fill(1, 3, 2);
+        Do("tap Canvas/Forge/Furnace/Forge");
+        Assert.DoesNotContain(Enumerable.Range(0, 12), i => Slot(i).id == 4);
+        Assert.Equal((2, 2), (Slot(0).num, Slot(1).num));
     }
 
     [Fact]

@@ -94,13 +94,16 @@ public class GameWorldTests : Play
         {
             new GameObject("敌人父对象");
             spawner = new GameObject("刷怪机").AddComponent<刷怪>();
-            spawner.Mouster = spawner.Parasite = GameObject.Prefab("monster");
+            spawner.Mouster = GameObject.Prefab("monster");
+            spawner.Parasite = GameObject.Prefab("parasite");
+            spawner.ParasiteNum = 100;
             spawner.MinMouster = 3;
             spawner.MaxMouster = 10;
         };
         Engine.LoadNow("Waves");
         Engine.Frame();
         Assert.Equal(3, GameObject.Find("敌人父对象").transform.childCount);
+        Assert.All(GameObject.Find("敌人父对象").transform.Cast<Transform>(), t => Assert.StartsWith("parasite", t.name));
         Assert.Equal(8, spawner.NowMouster);
         Engine.Run(61);
         Assert.Equal(11, GameObject.Find("敌人父对象").transform.childCount);
@@ -130,8 +133,10 @@ public class GameWorldTests : Play
         GameObject tough = Monster(1, 0, 100);
         Do("down Canvas/Weapon/Attack 0 0", "wait 0.3");
         Assert.Contains(tough.transform.GetChild(0).Cast<Transform>(), t => t.GetComponent<Text>().text.StartsWith("-"));
+        Do("up Canvas/Weapon/Attack 0 0", "wait 0.4");
+        Assert.All(tough.transform.GetChild(0).Cast<Transform>(), t => Assert.InRange(t.GetComponent<Text>().color.a, 0.2f, 0.8f));
         tough.GetComponent<Attack>().Hp = 1;
-        Do("wait 0.5", "up Canvas/Weapon/Attack 0 0");
+        Do("down Canvas/Weapon/Attack 0 0", "wait 0.5", "up Canvas/Weapon/Attack 0 0");
         Assert.False(tough);
         Assert.Equal(1, Player.Dice);
         Assert.Equal("击杀：1", Text("Canvas/Stats/Kills"));
@@ -164,6 +169,20 @@ public class GameWorldTests : Play
         last.transform.position = new Vector3(-3, 0, 0);
         Assert.DoesNotContain("Exception", Output(() => Do("wait 0.3")));
         Assert.True(Find("人物_0/武器").transform.right.x < -0.9f);
+    }
+
+    [Fact]
+    public void G6_WeaponKeepsToTheEnemyInRangeAfterALowerOneDies()
+    {
+        Game();
+        GameObject first = Monster(0, 3, 100);
+        Monster(3, 0, 100);
+        Monster(-20, 0, 100);
+        Enemies.GetComponent<DRfather>().suspend = true;
+        Do("wait 0.1");
+        first.GetComponent<Attack>().Hp = 0;
+        Do("wait 0.1");
+        Assert.True(Find("人物_0/武器").transform.right.x > 0.9f);
     }
 
     [Fact]

@@ -145,6 +145,10 @@ public class MainSceneTests : Play
         Assert.Contains("客户端启动", printed);
         int length = Array.IndexOf(bytes, (byte)0);
         Assert.IsType<Room>(new NetTools().ByteToClass(bytes, length));
+        int closed = Get<Server>("Canvas/Net/CreateRoom/Room").port;
+        printed = Output(() => Get<Client>("Canvas/Net/CreateRoom/Room").OpenClient(closed), "Exception");
+        Assert.Contains("SocketException", printed);
+        Assert.DoesNotContain("连接成功", printed);
     }
 
     class Plain { public int a = 1; }

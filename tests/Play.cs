@@ -45,13 +45,22 @@ public abstract class Play : IDisposable
         Assert.Equal(scene, Scene);
     }
 
-    /// <summary>What the game prints while the action runs.</summary>
-    protected static string Output(Action action)
+    /// <summary>What the game prints while the action runs, then until the text holds (at most 5 s).</summary>
+    protected static string Output(Action action, string until = null)
     {
         TextWriter old = Console.Out;
         var output = new StringWriter();
-        Console.SetOut(TextWriter.Synchronized(output));
-        try { action(); }
+        TextWriter synchronized = TextWriter.Synchronized(output);
+        Console.SetOut(synchronized);
+        try
+        {
+            action();
+            for (int i = 0; i < 100 && until != null; i++)
+            {
+                lock (synchronized) if (output.ToString().Contains(until)) break;
+                System.Threading.Thread.Sleep(50);
+            }
+        }
         finally { Console.SetOut(old); }
         return output.ToString();
     }
