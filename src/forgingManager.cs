@@ -151,6 +151,7 @@ public class forgingManager : MonoBehaviour
                         // A stack that is not enough is emptied and the slot freed.
                         num[i] += item.num;
                         item.num = 0;
+                        item.id = 999;
                         item.isNone = true;
                         item.sprite = null;
                         item.goodsType = BagId.GoodsType.无;

@@ -172,7 +172,7 @@ public class GamePanelTests : Play
         Fill(1, 3, 3);
         Fill(3, 2, 5);
         Do("tap Canvas/Forge/Furnace/Forge");
-        Assert.Equal((4, true, 4), (Slot(0).id, Slot(1).isNone, Slot(3).num));
+        Assert.Equal((4, true, 999, 4), (Slot(0).id, Slot(1).isNone, Slot(1).id, Slot(3).num));
     }
 
     [Fact]
