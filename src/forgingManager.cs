@@ -119,7 +119,9 @@ public class forgingManager : MonoBehaviour
             foreach (BagId item in bagData.Bag)
             {
                 if (item.goodsType == BagId.GoodsType.物品 && bag.items[ItemId].goods[i].id == item.id)
+                {
                     have += item.num;
+                }
             }
             if (have < bag.items[ItemId].num[i])
             {
