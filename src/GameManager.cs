@@ -20,7 +20,7 @@ public class GameManager : MonoBehaviour
     [Header("换装部分")]
     public static int clothesId = 0;
     public Transform clothesScene;
-    private Close close = new Close();
+    private Clothes clothes = new Clothes();
     private void Start()
     {
         if (!PlayerPrefs.HasKey("Save"))
@@ -29,34 +29,34 @@ public class GameManager : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("Save") == 1)           //如果存在存档
                 Next.SetActive(true);
-            // On first run the defaults are written before reading, so readClose always finds a
+            // On first run the defaults are written before reading, so readClothes always finds a
             // file.
             if (!File.Exists(Application.persistentDataPath + "/Clothes.txt"))
-                saveClose();
-            readClose();
+                saveClothes();
+            readClothes();
             // The saved version differs from the current defaults. Start from fresh defaults and
             // copy owned flags across by index, so prices and new entries come from the defaults.
-            if (close.versions != new Close().versions)
+            if (clothes.versions != new Clothes().versions)
             {
-                Close c = new Close();
-                for (int i = 0; i < close.isCanBuy.Count; i++)
+                Clothes c = new Clothes();
+                for (int i = 0; i < clothes.isCanBuy.Count; i++)
                 {
-                    c.isCanBuy[i] = close.isCanBuy[i];
+                    c.isCanBuy[i] = clothes.isCanBuy[i];
                 }
-                close = c;
-                saveClose();
+                clothes = c;
+                saveClothes();
             }
             // Index i must match child i of clothesScene. The label shows in use, owned, or the
             // price followed by 元.
-            for(int i =0; i < close.isCanBuy.Count; i++)
+            for(int i =0; i < clothes.isCanBuy.Count; i++)
             {
-                if (close.isCanBuy[i])
+                if (clothes.isCanBuy[i])
                     if (clothesId == i)
                         clothesScene.GetChild(i).Find("Use").GetChild(0).GetComponent<Text>().text = "使用中";
                     else
                         clothesScene.GetChild(i).Find("Use").GetChild(0).GetComponent<Text>().text = "使用";
                 else
-                    clothesScene.GetChild(i).Find("Use").GetChild(0).GetComponent<Text>().text = close.money[i] + "元";
+                    clothesScene.GetChild(i).Find("Use").GetChild(0).GetComponent<Text>().text = clothes.money[i] + "元";
 
             }
             
@@ -83,7 +83,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public void switchClothes(int id)     //0,开袍子 1，开J袖 2，换汉服, 3,换topHot, 4 连衣裙  5.草帽
     {
-        if (close.isCanBuy[id]) //买过
+        if (clothes.isCanBuy[id]) //买过
         {
             // The old label is reset before the new one is set, so reselecting the current outfit
             // still ends on 使用中.
@@ -91,15 +91,15 @@ public class GameManager : MonoBehaviour
             clothesScene.GetChild(id).Find("Use").GetChild(0).GetComponent<Text>().text = "使用中";
             clothesId = id;
         }
-        else if (PlayerPrefs.GetInt("Money") >= close.money[id])
+        else if (PlayerPrefs.GetInt("Money") >= clothes.money[id])
         {
-            PlayerPrefs.SetInt("Money",PlayerPrefs.GetInt("Money") - close.money[id]);
-            close.isCanBuy[id] = true;
+            PlayerPrefs.SetInt("Money",PlayerPrefs.GetInt("Money") - clothes.money[id]);
+            clothes.isCanBuy[id] = true;
             clothesScene.GetChild(clothesId).Find("Use").GetChild(0).GetComponent<Text>().text = "使用";
             clothesScene.GetChild(id).Find("Use").GetChild(0).GetComponent<Text>().text = "使用中";
             clothesId = id;
         }
-        saveClose();
+        saveClothes();
     }
     public int ExClothesId
     {
@@ -122,24 +122,24 @@ public class GameManager : MonoBehaviour
     }
 
 
-    private void readClose()
+    private void readClothes()
     {
         try
         {
             // JsonUtility throws ArgumentException on malformed text. In that case, or when the
             // result is null, the field-initializer defaults stay.
-            Close loaded = JsonUtility.FromJson<Close>(File.ReadAllText(Application.persistentDataPath + "/Clothes.txt"));
+            Clothes loaded = JsonUtility.FromJson<Clothes>(File.ReadAllText(Application.persistentDataPath + "/Clothes.txt"));
             if (loaded != null)
-                close = loaded;
+                clothes = loaded;
         }
         catch (System.ArgumentException)
         {
         }
     }
-    private void saveClose()
+    private void saveClothes()
     {
         print(Application.persistentDataPath + "/Clothes.txt");
-        File.WriteAllText(Application.persistentDataPath + "/Clothes.txt", JsonUtility.ToJson(close));
+        File.WriteAllText(Application.persistentDataPath + "/Clothes.txt", JsonUtility.ToJson(clothes));
     }
 }
 /// <summary>
@@ -147,12 +147,12 @@ public class GameManager : MonoBehaviour
 /// only pick up changed defaults if versions also changes.
 /// </summary>
 [System.Serializable]
-class Close
+class Clothes
 {
     public int versions;
     public List<bool> isCanBuy;
     public List<int> money;
-    public Close()
+    public Clothes()
     {
 
         this.versions = 1;
