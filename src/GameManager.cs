@@ -156,21 +156,7 @@ class Clothes
     {
 
         this.versions = 1;
-        List<bool> c = new List<bool>();
-        c.Add(true);
-        c.Add(true);
-        c.Add(false);
-        c.Add(false);
-        c.Add(false);
-        c.Add(true);
-        this.isCanBuy = c;
-        List<int> i = new List<int>();
-        i.Add(0);
-        i.Add(0);
-        i.Add(120);
-        i.Add(100);
-        i.Add(88);
-        i.Add(0);
-        this.money = i;
+        this.isCanBuy = new List<bool> { true, true, false, false, false, true };
+        this.money = new List<int> { 0, 0, 120, 100, 88, 0 };
     }
 }
