@@ -55,7 +55,7 @@ public class Client : MonoBehaviour
         Socket temp = (Socket)ar.AsyncState;
         try
         {
-            int len = temp.EndReceive(ar);
+            temp.EndReceive(ar);
             
         }
         catch (System.Exception e)

@@ -41,11 +41,11 @@ public class Server : MonoBehaviour
         try
         {
             byte[] temp = new NetTools().ClassToByte(obj);
-            socket.BeginSend(temp, 0, temp.Length, SocketFlags.None, (IAsyncResult) =>
+            socket.BeginSend(temp, 0, temp.Length, SocketFlags.None, (asyncResult) =>
             {
                 try
                 {
-                    int len = socket.EndSend(IAsyncResult);
+                    int len = socket.EndSend(asyncResult);
                     print("发送长度：" + len);
                     // The client socket closes after the whole send has completed, or when it fails.
                     socket.Close();
