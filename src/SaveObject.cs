@@ -139,7 +139,7 @@ public class SaveObject : MonoBehaviour
                 bagData.Bag[i].goodsType = (BagId.GoodsType)data.BagType[i];
                 bagData.Bag[i].num = data.BagNum[i];
                 // Slot id 999 marks an empty slot.
-                bagData.Bag[i].isNone = data.BagId[i] == 999 ? true : false;
+                bagData.Bag[i].isNone = data.BagId[i] == 999;
                 //图片匹配
                 if (data.BagType[i]== 0)//武器
                 {

@@ -26,7 +26,7 @@ public class Sign : MonoBehaviour
             print(day);
             string[] lines = System.IO.File.ReadAllLines(Application.persistentDataPath + "/Sign.txt");
             // An empty file or a different day leaves the panel visible.
-            if(lines.Length > 0 && lines[0] == day.ToString())
+            if(lines.Length > 0 && lines[0] == day)
             {
                 gameObject.SetActive(false);
             }
