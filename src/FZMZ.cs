@@ -42,10 +42,10 @@ public class FZMZ : MonoBehaviour
     private void FixedUpdate()
     {
        
-        Vector2 playerMana = y - transform.position;//敌人坐标-自己坐标
+        Vector2 direction = y - transform.position;//敌人坐标-自己坐标
         // Atan2 gives the heading in degrees, for example a target above gives 90.
-        var playerManaAngle = Mathf.Atan2(playerMana.y, playerMana.x) * Mathf.Rad2Deg;//转角
-        transform.localEulerAngles = new Vector3(0f, 0f, playerManaAngle);//局部欧拉角
+        var angle = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;//转角
+        transform.localEulerAngles = new Vector3(0f, 0f, angle);//局部欧拉角
         thisEnemy = -1;
 
         

@@ -9,8 +9,8 @@ public class hurtCanves : MonoBehaviour
     /// </summary>
     void Show(int hp)
     {
-        GameObject gameObject=Instantiate(game, transform);
-        gameObject.transform.SetParent(transform);
-        gameObject.GetComponent<Text>().text = "-"+hp.ToString();
+        GameObject hurt=Instantiate(game, transform);
+        hurt.transform.SetParent(transform);
+        hurt.GetComponent<Text>().text = "-"+hp.ToString();
     }
 }

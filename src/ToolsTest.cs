@@ -6,7 +6,7 @@ public class ToolsTest : MonoBehaviour
     {
         // Round-trips the Room through NetTools and prints RoomPeople to check both directions.
         byte[] bin = new NetTools().ClassToByte(vieo);
-        Room text = (Room)new NetTools().ByteToClass(bin, bin.Length);
-        print(text.RoomPeople);
+        Room room = (Room)new NetTools().ByteToClass(bin, bin.Length);
+        print(room.RoomPeople);
     }
 }
