@@ -8,7 +8,7 @@ using Xunit;
 public class GamePanelTests : Play
 {
     [Fact]
-    public void G9_BagUsesGoodsAndSwapsWeapons()
+    public void BagUsesGoodsAndSwapsWeapons()
     {
         Game();
         Fill(0, 2, 3);
@@ -31,7 +31,7 @@ public class GamePanelTests : Play
     }
 
     [Fact]
-    public void G9_OperationUsesOrDiscardsPartOrAllOfAStack()
+    public void OperationUsesOrDiscardsPartOrAllOfAStack()
     {
         Game();
         Fill(0, 0, 5);
@@ -49,7 +49,7 @@ public class GamePanelTests : Play
     }
 
     [Fact]
-    public void G11_ChestTakesAndGivesBack()
+    public void ChestTakesAndGivesBack()
     {
         Game();
         Fill(0, 2, 3);
@@ -65,7 +65,7 @@ public class GamePanelTests : Play
     }
 
     [Fact]
-    public void G11_ChestKeepsItsItemWhenTheBagIsFull()
+    public void ChestKeepsItsItemWhenTheBagIsFull()
     {
         Game();
         Fill(0, 0, 1);
@@ -77,7 +77,7 @@ public class GamePanelTests : Play
     }
 
     [Fact]
-    public void G12_SaveThenContinueRestoresTheGame()
+    public void SaveThenContinueRestoresTheGame()
     {
         PlayerPrefs.SetInt("Money", 0);
         Open("Main");
@@ -105,7 +105,7 @@ public class GamePanelTests : Play
     }
 
     [Fact]
-    public void G12_ReadRefusesAFileOfAnotherType()
+    public void ReadRefusesAFileOfAnotherType()
     {
         Game();
         using (FileStream file = File.Create(SaveFile("player.txt")))
@@ -114,7 +114,7 @@ public class GamePanelTests : Play
     }
 
     [Fact]
-    public void G13_ShopSellsRandomOffersAndRestocks()
+    public void ShopSellsRandomOffersAndRestocks()
     {
         Game();
         PlayerPrefs.SetInt("Money", 0);
@@ -152,7 +152,7 @@ public class GamePanelTests : Play
     }
 
     [Fact]
-    public void G14_ForgeListsRecipesAndForgesTwoMaterials()
+    public void ForgeListsRecipesAndForgesTwoMaterials()
     {
         Game();
         Put(-4, -3);
@@ -176,7 +176,7 @@ public class GamePanelTests : Play
     }
 
     [Fact]
-    public void G14_ForgingFailsWithoutEnoughMaterial()
+    public void ForgingFailsWithoutEnoughMaterial()
     {
         Game();
         Put(-4, -3);
@@ -193,7 +193,7 @@ public class GamePanelTests : Play
     }
 
     [Fact]
-    public void G15_DialogueStepsThroughTheLinesAndCloses()
+    public void DialogueStepsThroughTheLinesAndCloses()
     {
         Game();
         Put(0, -3.2f);

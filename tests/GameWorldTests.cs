@@ -6,7 +6,7 @@ using Xunit;
 public class GameWorldTests : Play
 {
     [Fact]
-    public void G1_OutfitBoughtInMainIsWorn()
+    public void OutfitBoughtInMainIsWorn()
     {
         PlayerPrefs.SetInt("Money", 150);
         Open("Main");
@@ -16,7 +16,7 @@ public class GameWorldTests : Play
     }
 
     [Fact]
-    public void G2_MapIsLaidAndRecorded()
+    public void MapIsLaidAndRecorded()
     {
         Open("Game");
         RandomFloor floor = Get<RandomFloor>("map");
@@ -33,7 +33,7 @@ public class GameWorldTests : Play
     }
 
     [Fact]
-    public void G3_JoystickWalksFlipsAndWaterSlows()
+    public void JoystickWalksFlipsAndWaterSlows()
     {
         Game();
         Do("down Canvas/Joystick 50 150", "wait 0.4");
@@ -50,7 +50,7 @@ public class GameWorldTests : Play
     }
 
     [Fact]
-    public void G3_TeleportsPositionTextAndCamera()
+    public void TeleportsPositionTextAndCamera()
     {
         Game();
         Put(0, 6);
@@ -63,7 +63,7 @@ public class GameWorldTests : Play
     }
 
     [Fact]
-    public void G4_WaveSpawnsAndMonstersChase()
+    public void WaveSpawnsAndMonstersChase()
     {
         Open("Game");
         Assert.Equal(3, Enemies.childCount);
@@ -75,7 +75,7 @@ public class GameWorldTests : Play
     }
 
     [Fact]
-    public void G4_MonstersStayOutsideTheirViewOrWhilePaused()
+    public void MonstersStayOutsideTheirViewOrWhilePaused()
     {
         Game();
         GameObject far = Monster(6, 0), near = Monster(-3, 0);
@@ -87,7 +87,7 @@ public class GameWorldTests : Play
     }
 
     [Fact]
-    public void G4_WavesGrowByFiveUpToTheMaximum()
+    public void WavesGrowByFiveUpToTheMaximum()
     {
         刷怪 spawner = null;
         Engine.Scenes["Waves"] = () =>
@@ -111,7 +111,7 @@ public class GameWorldTests : Play
     }
 
     [Fact]
-    public void G5_ContactHitsTheShieldFirstAndTheShieldComesBack()
+    public void ContactHitsTheShieldFirstAndTheShieldComesBack()
     {
         Game();
         GameObject monster = Monster(0.5f, 0);
@@ -127,7 +127,7 @@ public class GameWorldTests : Play
     }
 
     [Fact]
-    public void G6_MeleeSwingsKillAndShowHurtNumbers()
+    public void MeleeSwingsKillAndShowHurtNumbers()
     {
         Game();
         GameObject tough = Monster(1, 0, 100);
@@ -143,7 +143,7 @@ public class GameWorldTests : Play
     }
 
     [Fact]
-    public void G6_RangedWeaponSpendsEnergyOnBullets()
+    public void RangedWeaponSpendsEnergyOnBullets()
     {
         Game();
         RandomFloor floor = Get<RandomFloor>("map");
@@ -158,7 +158,7 @@ public class GameWorldTests : Play
     }
 
     [Fact]
-    public void G6_WeaponTurnsToTheEnemyLeftAfterALowerOneDies()
+    public void WeaponTurnsToTheEnemyLeftAfterALowerOneDies()
     {
         Game();
         GameObject first = Monster(0, 3, 100), last = Monster(3, 0, 100);
@@ -172,7 +172,7 @@ public class GameWorldTests : Play
     }
 
     [Fact]
-    public void G6_WeaponKeepsToTheEnemyInRangeAfterALowerOneDies()
+    public void WeaponKeepsToTheEnemyInRangeAfterALowerOneDies()
     {
         Game();
         GameObject first = Monster(0, 3, 100);
@@ -186,7 +186,7 @@ public class GameWorldTests : Play
     }
 
     [Fact]
-    public void G7_FelledTreeDropsItsItem()
+    public void FelledTreeDropsItsItem()
     {
         Game();
         Transform trees = Get<RandomFloor>("map").father_tree;
@@ -204,7 +204,7 @@ public class GameWorldTests : Play
     }
 
     [Fact]
-    public void G8_DropsGoIntoTheBagAndStack()
+    public void DropsGoIntoTheBagAndStack()
     {
         Game();
         GameObject stone = Get<刷怪>("刷怪机").Mouster.GetComponent<Attack>().NLS;
@@ -224,7 +224,7 @@ public class GameWorldTests : Play
     }
 
     [Fact]
-    public void G8_FloorPickupStaysWhenTheFirstTwelveSlotsAreFull()
+    public void FloorPickupStaysWhenTheFirstTwelveSlotsAreFull()
     {
         Game();
         for (int i = 0; i < 12; i++) Fill(i, 3, 1);
@@ -235,7 +235,7 @@ public class GameWorldTests : Play
     }
 
     [Fact]
-    public void G10_LevelsUpWithEachRewardKind()
+    public void LevelsUpWithEachRewardKind()
     {
         Game();
         Player.Exp = 120;
@@ -253,7 +253,7 @@ public class GameWorldTests : Play
     }
 
     [Fact]
-    public void G16_DeathKeepsTheBestKillAndPaysKillsOverTwo()
+    public void DeathKeepsTheBestKillAndPaysKillsOverTwo()
     {
         PlayerPrefs.SetInt("Kill", 3);
         PlayerPrefs.SetInt("Money", 10);
@@ -270,7 +270,7 @@ public class GameWorldTests : Play
     }
 
     [Fact]
-    public void G17_AreasSignPortalAndWall()
+    public void AreasSignPortalAndWall()
     {
         Game();
         Put(-4, 3);

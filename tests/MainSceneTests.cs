@@ -10,7 +10,7 @@ public class MainSceneTests : Play
     const string Outfit = "Canvas/Clothes/Outfit";
 
     [Fact]
-    public void M1_OutfitShopBuysSelectsAndKeepsItsTable()
+    public void OutfitShopBuysSelectsAndKeepsItsTable()
     {
         Open("Main");
         PlayerPrefs.SetInt("Money", 150);
@@ -27,7 +27,7 @@ public class MainSceneTests : Play
     }
 
     [Fact]
-    public void M1_UncoveredPriceAndMalformedTableKeepTheDefaults()
+    public void UncoveredPriceAndMalformedTableKeepTheDefaults()
     {
         File.WriteAllText(SaveFile("Clothes.txt"), "{not json");
         PlayerPrefs.SetInt("Money", 50);
@@ -40,7 +40,7 @@ public class MainSceneTests : Play
     }
 
     [Fact]
-    public void M2_CoinsAndBestKills()
+    public void CoinsAndBestKills()
     {
         PlayerPrefs.SetInt("Money", 12);
         PlayerPrefs.SetInt("Kill", 7);
@@ -50,7 +50,7 @@ public class MainSceneTests : Play
     }
 
     [Fact]
-    public void M3_SignInOncePerDay()
+    public void SignInOncePerDay()
     {
         Open("Main");
         Do("tap Canvas/Sign/Claim");
@@ -64,7 +64,7 @@ public class MainSceneTests : Play
     }
 
     [Fact]
-    public void M4_ContinueShowsWithASaveAndReadsIt()
+    public void ContinueShowsWithASaveAndReadsIt()
     {
         Open("Main");
         Assert.Null(Find("Canvas/Continue"));
@@ -76,7 +76,7 @@ public class MainSceneTests : Play
     }
 
     [Fact]
-    public void M5_NewGameLoadsThroughTheLoadingScreen()
+    public void NewGameLoadsThroughTheLoadingScreen()
     {
         GameManager.isRead = true;
         Open("Main");
@@ -92,7 +92,7 @@ public class MainSceneTests : Play
     }
 
     [Fact]
-    public void M6_VolumeClickSoundAndExit()
+    public void VolumeClickSoundAndExit()
     {
         Open("Main");
         Do("slide Canvas/Volume 40");
@@ -103,7 +103,7 @@ public class MainSceneTests : Play
     }
 
     [Fact]
-    public void M7_PagerStopsAtBothEnds()
+    public void PagerStopsAtBothEnds()
     {
         Open("Main");
         Do("tap Canvas/Pager/Left");
@@ -115,7 +115,7 @@ public class MainSceneTests : Play
     }
 
     [Fact]
-    public void M8_RoomPanelsAndMapSize()
+    public void RoomPanelsAndMapSize()
     {
         Open("Main");
         Output(() => Do("tap Canvas/Net/ShowCreate", "tap Canvas/Net/CreateRoom/Bigger"));
@@ -130,7 +130,7 @@ public class MainSceneTests : Play
     }
 
     [Fact]
-    public void M9_ClientReceivesTheServersRoom()
+    public void ClientReceivesTheServersRoom()
     {
         var bytes = (byte[])typeof(Client).GetField("bytes", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
         Array.Clear(bytes);
@@ -154,7 +154,7 @@ public class MainSceneTests : Play
     class Plain { public int a = 1; }
 
     [Fact]
-    public void M9_NetToolsRefusesUnknownAndUnserialisableTypes()
+    public void NetToolsRefusesUnknownAndUnserialisableTypes()
     {
         NetTools tools = new NetTools();
         byte[] unknown = System.Text.Encoding.UTF8.GetBytes("NoSuchType\n{}");
@@ -165,7 +165,7 @@ public class MainSceneTests : Play
     }
 
     [Fact]
-    public void J1_VariableJoystickPushesTheRigidbody()
+    public void VariableJoystickPushesTheRigidbody()
     {
         Open("Joystick");
         Do("down Canvas/Joystick 250 150", "wait 1");
